@@ -36,9 +36,9 @@ namespace Installer.Views
 
         /// <summary>
         /// Shows the loading panel and polls until the view model reports products or an error,
-        /// then either advances or shows the error grid. The check runs only while ProdutosCliente
-        /// is null, so once products have loaded later clicks advance at once. Being async void, an
-        /// exception thrown here is not returned to any caller, so it surfaces on the UI thread.
+        /// then either advances or shows the error grid. Every click runs both checks, whether or
+        /// not it had to wait. Being async void, an exception thrown here is not returned to any
+        /// caller, so it surfaces on the UI thread.
         /// </summary>
         private async void btnAvancar_Click(object sender, RoutedEventArgs e)
         {
@@ -46,9 +46,8 @@ namespace Installer.Views
             // InvalidCastException, and a null DataContext throws NullReferenceException when
             // ProdutosCliente is read.
             ViewModel vm = (ViewModel)DataContext;
-            // Products already loaded skip the wait and all the checks below, so the default-line
-            // check only runs on the path that waits.
-            if (vm.ProdutosCliente == null)
+            // Every click waits for the query's answer, at once when the products are already
+            // there, and runs both checks below.
             {
                 // The contract panel is hidden, not collapsed, so it keeps its layout space while
                 // the loading panel and the error grid are drawn over it in the same cell.
