@@ -66,6 +66,9 @@ namespace Installer.ViewModels
             }
         }
 
+        /// <summary>
+        /// Moves to the next page, in the order of Controls.
+        /// </summary>
         public void NextView()
         {
             CurrentView = CurrentView + 1;
