@@ -103,8 +103,7 @@ namespace Installer.Views
         private void btnFechar_Click(object sender, RoutedEventArgs e)
         {
             // Close is left to the view model, which owns the wizard's lifetime.
-            ViewModel viewModel = (ViewModel) DataContext;
-            viewModel.Close();
+            ((ViewModel)DataContext).Close();
         }
 
         private void btnAjuda_Click(object sender, RoutedEventArgs e)
